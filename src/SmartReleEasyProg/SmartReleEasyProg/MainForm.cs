@@ -91,7 +91,7 @@ namespace SmartReleEasyProg
                 if (e.RowIndex < ParamsDataGridView.Rows.Count && e.RowIndex > -1)
                 {
                     ParamsDataGridView.Rows[e.RowIndex].Selected = false;
-                    ParamsDataGridView.CurrentCell = null;
+                    if (!ParamsDataGridView.IsCurrentCellInEditMode) ParamsDataGridView.CurrentCell = null;
                     object readvalue = ParamsDataGridView.Rows[e.RowIndex].Cells["ValueColumn"].Value;
                     SimpleAppParameter parameter = SimpleApps[SelectedSimpleAppIndex].Parameters[e.RowIndex];
                     object param = parameter.Value;
@@ -125,13 +125,13 @@ namespace SmartReleEasyProg
                             else
                             {
                                 SystemSounds.Beep.Play();
-                                ParamsDataGridView.Rows[e.RowIndex].Cells["ValueColumn"].Value = param;
+                                ParamsDataGridView.Rows[e.RowIndex].Cells["ValueColumn"].Value = param.ToString();
                             }
                         }
                         else
                         {
                             SystemSounds.Beep.Play();
-                            ParamsDataGridView.Rows[e.RowIndex].Cells["ValueColumn"].Value = param;
+                            ParamsDataGridView.Rows[e.RowIndex].Cells["ValueColumn"].Value = param.ToString();
                         }
                     }
                     else if (param is long || parameter.ValueMax == 999999)
@@ -166,14 +166,14 @@ namespace SmartReleEasyProg
                                 else
                                 {
                                     SystemSounds.Beep.Play();
-                                    ParamsDataGridView.Rows[e.RowIndex].Cells["ValueColumn"].Value = param;
+                                    ParamsDataGridView.Rows[e.RowIndex].Cells["ValueColumn"].Value = (long)param / 10 + "," + (long)param % 10;
                                 }
                             }
 
                             else
                             {
                                 SystemSounds.Beep.Play();
-                                ParamsDataGridView.Rows[e.RowIndex].Cells["ValueColumn"].Value = param;
+                                ParamsDataGridView.Rows[e.RowIndex].Cells["ValueColumn"].Value = (long)param / 10 + "," + (long)param % 10;
                             }
                         }
                         else
@@ -452,7 +452,7 @@ namespace SmartReleEasyProg
         {
             if (e.Control && e.KeyCode == Keys.I)
             {
-                PortForm portform = new PortForm(commFrom.serialPort);
+                    PortForm portform = new PortForm(commFrom.serialPort);
                 if (portform.ShowDialog() == DialogResult.OK)
                 {
                     commFrom.Init(SimpleApps, SimpleApps[SelectedSimpleAppIndex], SmartReleEasyProgTasks.Info);
