@@ -419,6 +419,7 @@ namespace SmartReleEasyProg
         private void WriteButton_Click(object sender, EventArgs e)
         {
             ((Control)(sender)).Enabled = false;
+            commFrom = new CommForm { serialPort = { PortName = commFrom.serialPort.PortName } };
             PortForm portform = new PortForm(commFrom.serialPort);
             if (portform.ShowDialog() == DialogResult.OK)
             {
@@ -433,6 +434,7 @@ namespace SmartReleEasyProg
         {
             ((Control)(sender)).Enabled = false;
             System.Threading.Thread.Sleep(100);
+            commFrom = new CommForm { serialPort = { PortName = commFrom.serialPort.PortName } };
             PortForm portform = new PortForm(commFrom.serialPort);
 
             if (portform.ShowDialog() == DialogResult.OK)
@@ -441,8 +443,8 @@ namespace SmartReleEasyProg
                 commFrom.ShowDialog();
                 if (commFrom.DialogResult == DialogResult.OK)
                 {
-                    SimpleAppToDataGrid(commFrom.ReadApp);
                     ProgramComboBox.Text = commFrom.ReadApp.Name;
+                    SimpleAppToDataGrid(commFrom.ReadApp);
                 }
             }
             ((Control)(sender)).Enabled = true;
@@ -452,7 +454,8 @@ namespace SmartReleEasyProg
         {
             if (e.Control && e.KeyCode == Keys.I)
             {
-                    PortForm portform = new PortForm(commFrom.serialPort);
+                commFrom = new CommForm { serialPort = { PortName = commFrom.serialPort.PortName } };
+                PortForm portform = new PortForm(commFrom.serialPort);
                 if (portform.ShowDialog() == DialogResult.OK)
                 {
                     commFrom.Init(SimpleApps, SimpleApps[SelectedSimpleAppIndex], SmartReleEasyProgTasks.Info);
