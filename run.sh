@@ -13,7 +13,7 @@ export ALSA_CONFIG_PATH=$stubs/bin/alsa.conf
 
 if [ "$1" = test ]; then
   export SMARTRELE_STUB=$stubs/bin/smartrele LD_PRELOAD=$stubs/bin/ptyserial.so
-  exec dotnet test "$root/tests/SmartReleEasyProg.Tests" "${@:2}"
+  exec dotnet test "$root/tests/SmartReleEasyProg.Tests" --blame-hang-timeout 2min "${@:2}"
 fi
 
 dotnet build "$root/src/SmartReleEasyProg"
