@@ -42,7 +42,7 @@ namespace SmartReleEasyProg.Tests
       System.Windows.Forms.Timer Timer = new System.Windows.Forms.Timer { Interval = 100 };
       Timer.Tick += (s, e) =>
       {
-        foreach (Form Dialog in new List<Form>(Application.OpenForms.Count > 0 ? ToList(Application.OpenForms) : new List<Form>()))
+        foreach (Form Dialog in ToList(Application.OpenForms))
         {
           if (!Dialog.Visible || !Dialog.Modal || Dialog is CommForm) continue;
           if (Dialog.GetType().Name == "MessageBoxForm") Messages.Add(Get<string>(Dialog, "msgbox_text"));
