@@ -16,6 +16,8 @@ namespace SmartReleEasyProg.Tests
         Assert.Equal(new object[] { "Zpožděné sepnutí", "Blikač", "Schodišťový automat" }, ToArray(Ui.Combo.Items));
         Assert.Equal("Zpoždění sepnutí [s]", Ui.Grid.Rows[0].Cells[0].Value);
         Assert.Equal("5,0", Ui.Grid.Rows[0].Cells[1].Value);
+        Assert.Equal("DORBEDOR SmartReleEasyProg 1.0.0", Ui.Main.Text);
+        Assert.NotNull(Ui.Get<PictureBox>(Ui.Main, "pictureBox1").Image);
         Assert.Empty(Ui.Messages);
       }
     }
