@@ -389,8 +389,7 @@ namespace SmartReleEasyProg
                 }
                 else if (parameter.Value is short)
                 {
-                    parameter.Value = ((short)parameter.Value).ToString();
-                    ParamsDataGridView.Rows.Add(parameter.Name, parameter.Value);
+                    ParamsDataGridView.Rows.Add(parameter.Name, ((short)parameter.Value).ToString());
                 }
                 else if (parameter.Value is long) //Long - čas
                 {
