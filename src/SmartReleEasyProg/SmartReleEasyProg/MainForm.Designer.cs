@@ -264,6 +264,6 @@ namespace SmartReleEasyProg
 
         private bool UnSelectCells;
 
-        private CommForm commFrom;
+        private CommForm commForm;
     }
 }

@@ -14,8 +14,8 @@ namespace SmartReleEasyProg
         public MainForm()
         {
             InitializeComponent();
-            commFrom = new CommForm();
-            commFrom.MainLabel.Text = "Navazovnání komunikace";
+            commForm = new CommForm();
+            commForm.MainLabel.Text = "Navazovnání komunikace";
         }
 
         //Zaseknutí - zablokuje scroll kolečka, kdyz je combobox root kurzoru/focusu
@@ -418,12 +418,12 @@ namespace SmartReleEasyProg
         private void WriteButton_Click(object sender, EventArgs e)
         {
             ((Control)(sender)).Enabled = false;
-            commFrom = new CommForm { serialPort = { PortName = commFrom.serialPort.PortName } };
-            PortForm portform = new PortForm(commFrom.serialPort);
+            commForm = new CommForm { serialPort = { PortName = commForm.serialPort.PortName } };
+            PortForm portform = new PortForm(commForm.serialPort);
             if (portform.ShowDialog() == DialogResult.OK)
             {
-                commFrom.Init(SimpleApps, SimpleApps[SelectedSimpleAppIndex], SmartReleEasyProgTasks.WriteSimple);
-                commFrom.ShowDialog();
+                commForm.Init(SimpleApps, SimpleApps[SelectedSimpleAppIndex], SmartReleEasyProgTasks.WriteSimple);
+                commForm.ShowDialog();
             }
             ((Control)(sender)).Enabled = true;
         }
@@ -433,17 +433,17 @@ namespace SmartReleEasyProg
         {
             ((Control)(sender)).Enabled = false;
             System.Threading.Thread.Sleep(100);
-            commFrom = new CommForm { serialPort = { PortName = commFrom.serialPort.PortName } };
-            PortForm portform = new PortForm(commFrom.serialPort);
+            commForm = new CommForm { serialPort = { PortName = commForm.serialPort.PortName } };
+            PortForm portform = new PortForm(commForm.serialPort);
 
             if (portform.ShowDialog() == DialogResult.OK)
             {
-                commFrom.Init(SimpleApps, SimpleApps[SelectedSimpleAppIndex], SmartReleEasyProgTasks.ReadSimple);
-                commFrom.ShowDialog();
-                if (commFrom.DialogResult == DialogResult.OK)
+                commForm.Init(SimpleApps, SimpleApps[SelectedSimpleAppIndex], SmartReleEasyProgTasks.ReadSimple);
+                commForm.ShowDialog();
+                if (commForm.DialogResult == DialogResult.OK)
                 {
-                    ProgramComboBox.Text = commFrom.ReadApp.Name;
-                    SimpleAppToDataGrid(commFrom.ReadApp);
+                    ProgramComboBox.Text = commForm.ReadApp.Name;
+                    SimpleAppToDataGrid(commForm.ReadApp);
                 }
             }
             ((Control)(sender)).Enabled = true;
@@ -453,12 +453,12 @@ namespace SmartReleEasyProg
         {
             if (e.Control && e.KeyCode == Keys.I)
             {
-                commFrom = new CommForm { serialPort = { PortName = commFrom.serialPort.PortName } };
-                PortForm portform = new PortForm(commFrom.serialPort);
+                commForm = new CommForm { serialPort = { PortName = commForm.serialPort.PortName } };
+                PortForm portform = new PortForm(commForm.serialPort);
                 if (portform.ShowDialog() == DialogResult.OK)
                 {
-                    commFrom.Init(SimpleApps, SimpleApps[SelectedSimpleAppIndex], SmartReleEasyProgTasks.Info);
-                    commFrom.ShowDialog();
+                    commForm.Init(SimpleApps, SimpleApps[SelectedSimpleAppIndex], SmartReleEasyProgTasks.Info);
+                    commForm.ShowDialog();
                 }
             }
         }
