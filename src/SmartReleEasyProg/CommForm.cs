@@ -506,90 +506,90 @@ namespace SmartReleEasyProg
 
       if (!Known) throw new Exception("Neznámá aplikace");
 
-      int BP = 1;
-      int PB = -1;
-      byte PBV = 0;
+      int Position = 1;
+      int InputBitsPosition = -1;
+      byte InputBits = 0;
 
       foreach (SimpleAppParameter Par in App.Parameters)
       {
         if (Par.Code == 111)
         {
-          if (PB < 0)
+          if (InputBitsPosition < 0)
           {
-            BP++;
-            PB = BP;
-            PBV = byte.Parse(SplitString[PB], System.Globalization.NumberStyles.HexNumber);
-            BP++;
+            Position++;
+            InputBitsPosition = Position;
+            InputBits = byte.Parse(SplitString[InputBitsPosition], System.Globalization.NumberStyles.HexNumber);
+            Position++;
           }
-          Par.Value = (PBV & 0x80) > 0;
+          Par.Value = (InputBits & 0x80) > 0;
         }
         else if (Par.Code == 112 || Par.Code == 113)
         {
-          if (PB < 0)
+          if (InputBitsPosition < 0)
           {
-            BP++;
-            PB = BP;
-            PBV = byte.Parse(SplitString[PB], System.Globalization.NumberStyles.HexNumber);
-            BP++;
+            Position++;
+            InputBitsPosition = Position;
+            InputBits = byte.Parse(SplitString[InputBitsPosition], System.Globalization.NumberStyles.HexNumber);
+            Position++;
           }
-          Par.Value = (PBV & 0x08) > 0;
+          Par.Value = (InputBits & 0x08) > 0;
         }
         else if (Par.Code > 100 && Par.Code <= 109)
         {
-          if (PB < 0)
+          if (InputBitsPosition < 0)
           {
-            BP++;
-            PB = BP;
-            PBV = byte.Parse(SplitString[PB], System.Globalization.NumberStyles.HexNumber);
-            BP++;
+            Position++;
+            InputBitsPosition = Position;
+            InputBits = byte.Parse(SplitString[InputBitsPosition], System.Globalization.NumberStyles.HexNumber);
+            Position++;
           }
-          byte Input = (byte)(100 + ((PBV >> 4) & 0x07));
+          byte Input = (byte)(100 + ((InputBits >> 4) & 0x07));
           Par.Value = (Input == Par.Code);
         }
         else if (Par.Code > 90 && Par.Code < 100)
         {
-          if (PB < 0)
+          if (InputBitsPosition < 0)
           {
-            BP++;
-            PB = BP;
-            PBV = byte.Parse(SplitString[PB], System.Globalization.NumberStyles.HexNumber);
-            BP++;
+            Position++;
+            InputBitsPosition = Position;
+            InputBits = byte.Parse(SplitString[InputBitsPosition], System.Globalization.NumberStyles.HexNumber);
+            Position++;
           }
-          byte Input = (byte)(90 + (PBV & 0x07));
+          byte Input = (byte)(90 + (InputBits & 0x07));
           Par.Value = (Input == Par.Code);
         }
         else
         {
-          if (Par.Code.ToString("X2") == SplitString[BP])
+          if (Par.Code.ToString("X2") == SplitString[Position])
           {
-            BP++;
+            Position++;
             if (Par.Value is bool)
             {
-              if (SplitString[BP] == "00") Par.Value = false;
-              else if (SplitString[BP] == "FF") Par.Value = true;
+              if (SplitString[Position] == "00") Par.Value = false;
+              else if (SplitString[Position] == "FF") Par.Value = true;
               else throw new Exception("Nesprávná hodnota parametru");
 
-              BP++;
+              Position++;
             }
             else if (Par.Value is Int16)
             {
-              Par.Value = Int16.Parse(SplitString[BP++] + SplitString[BP++], System.Globalization.NumberStyles.HexNumber);
+              Par.Value = Int16.Parse(SplitString[Position++] + SplitString[Position++], System.Globalization.NumberStyles.HexNumber);
             }
             else if (Par.Value is Int64)
             {
-              Par.Value = Int64.Parse(SplitString[BP++] + SplitString[BP++] +
-                SplitString[BP++] + SplitString[BP++], System.Globalization.NumberStyles.HexNumber);
+              Par.Value = Int64.Parse(SplitString[Position++] + SplitString[Position++] +
+                SplitString[Position++] + SplitString[Position++], System.Globalization.NumberStyles.HexNumber);
             }
             else if (Par.Value is string)
             {
               Par.Value = "";
-              while (SplitString[BP] != "00")
+              while (SplitString[Position] != "00")
               {
                 Par.Value = ((string)Par.Value) +
-                  ((char)byte.Parse(SplitString[BP], System.Globalization.NumberStyles.HexNumber)).ToString();
-                BP++;
+                  ((char)byte.Parse(SplitString[Position], System.Globalization.NumberStyles.HexNumber)).ToString();
+                Position++;
               }
-              BP++;
+              Position++;
             }
           }
           else throw new Exception("Nesprávné pořádí parametru");
