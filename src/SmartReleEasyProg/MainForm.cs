@@ -114,7 +114,7 @@ namespace SmartReleEasyProg
                         if (readvalue is string && Int16.TryParse((string)readvalue, out value))
                         {
                             short ValueMin = 0;
-                            short ValueMax = 32767;
+                            short ValueMax = Int16.MaxValue;
                             if (parameter.ValueMinMaxSet)
                             {
                                 ValueMin = (short) parameter.ValueMin;
@@ -399,7 +399,7 @@ namespace SmartReleEasyProg
                 }
                 else if (parameter.Value is string)
                 {
-                    ParamsDataGridView.Rows.Add(parameter.Name, (string)parameter.Value);
+                    ParamsDataGridView.Rows.Add(parameter.Name, parameter.Value);
 
                 }
             }
